@@ -15,27 +15,26 @@ namespace lannovio
 
         public void generalas()
         {
-            int[] _S = new int[365];
+            S = new int[365];
             // Start weight is 100 to 130 inclusive, since the upper bound of Next is exclusive.
-            _S[0] = randgen.Next(100, 131);
+            S[0] = randgen.Next(100, 131);
             for(int i = 1; i < 365; i++)
             {
                 // At 140 or above the weight can only stay or fall by up to 3. Near the bounds it
                 // can overshoot by up to 3, so values stay roughly within 58 to 142.
-                if (_S[i - 1] >= 140)
+                if (S[i - 1] >= 140)
                 {
-                    _S[i] = _S[i - 1] - randgen.Next(0, 4);
+                    S[i] = S[i - 1] - randgen.Next(0, 4);
                 }
-                else if (_S[i - 1] <= 60)
+                else if (S[i - 1] <= 60)
                 {
-                    _S[i] = _S[i - 1] + randgen.Next(0, 4);
+                    S[i] = S[i - 1] + randgen.Next(0, 4);
                 }
                 else
                 {                   
-                    _S[i] = _S[i - 1] + randgen.Next(-3, 4);
+                    S[i] = S[i - 1] + randgen.Next(-3, 4);
                 }
             }
-            S = _S;
         }
 
         public void feldolgoz()
