@@ -42,11 +42,11 @@ namespace lannovio
             int fogy_m_num_tmp = 0;
             int fogy_m_kezd_i_tmp = 0;
             // The int sum cannot overflow: 365 readings of about 142 at most give roughly 52,000.
-            int atlag = S[0];
+            int osszeg = S[0];
             // The result fields are never reset, so call this once per generated series.
             for (int i = 1; i < 365; i++)
             {
-                atlag += S[i];
+                osszeg += S[i];
 
                 if (S[i] > S[i - 1])
                 {
@@ -70,7 +70,7 @@ namespace lannovio
                 }
             }
             // Dividing by 365d keeps the fraction; an int divisor would truncate it.
-            this.atlag = atlag / 365d;
+            atlag = osszeg / 365d;
         }
 
         public void kimenet()
